@@ -15,7 +15,7 @@ public record MetaResponse(MetaInfo[]? MetaInfos, MetaError? Error = null)
     /// <summary>
     /// Parameterless private constructors give Newtonsoft.Json a way to build these records.
     /// </summary>
-    private MetaResponse() : this((MetaInfo[]?)null, null)
+    private MetaResponse() : this(null, null)
     {
     }
 }
